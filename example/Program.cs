@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using DJinUtils;
 using DJinUtils.Helpers;
 using UserControl = System.Windows.Controls.UserControl;
 
@@ -47,7 +46,7 @@ namespace DJinUtils.Example
             var plugin = new SamplePlugin();
             plugin.CreateChildWnd(form);
             plugin.SetWindowPosSize(0, 0, form.ClientSize.Width, form.ClientSize.Height);
-            System.Windows.Forms.Application.Run(form);
+            Application.Run(form);
             plugin.DestroyWindow();
         }
     }
