@@ -23,6 +23,13 @@ namespace DJinUtils.Tests
         }
 
         [Fact]
+        public void ValueContainingEqualsSignStaysWhole()
+        {
+            Assert.True(TryGet("Server=db1;Database=air;User ID=sa;PWD=se=cret==;Trusted_Connection=no", out var result));
+            Assert.Contains(";Password=se=cret==;Trusted_Connection=no;", result);
+        }
+
+        [Fact]
         public void HostStringLackingAKeyGivesFalse()
         {
             Assert.False(TryGet("Server=db1;Database=air;User ID=sa;Trusted_Connection=no", out var result));

@@ -18,9 +18,9 @@ namespace DJinUtils.Helpers
                 if (string.IsNullOrEmpty(oleConnectionString))
                     return true;
 
-                // Keys are lowercased so matching ignores case, while values keep their case; a
-                // value containing '=' is cut at that sign.
-                var oleConnectionStringElements = oleConnectionString.Split(';').Select(x => x.Split('=')).ToList();
+                // Keys are lowercased so matching ignores case, while values keep their case; each
+                // element is split at its first '=' only, so a value containing '=' stays whole.
+                var oleConnectionStringElements = oleConnectionString.Split(';').Select(x => x.Split(new[] { '=' }, 2)).ToList();
                 oleConnectionStringElements.ForEach(x => x[0] = x[0].ToLower());
 
                 // All five keys are required: a missing one throws inside the try, and the method
