@@ -38,7 +38,7 @@ namespace DJinUtils.Helpers
 
                 return true;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return false;
             }
